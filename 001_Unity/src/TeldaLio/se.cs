@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TeldaLio;
 using UnityEngine;
-using BestHTTP;
 
 namespace TeldaLio
 {
