@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using LPUnidux;
+using static LPUnidux;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -618,7 +618,7 @@ public class ChoiceScreenPresenter : MonoBehaviour, IDisposable
                 HideAllPST();
             }).AddTo(_OnClickDisposables);
         
-        // The code popup opens only from the UNCLICK_CLICK_NOT_DONE status. Repeated clicks are
+        // The code popup opens only from the JOIN_UNCLICKED status. Repeated clicks are
         // ignored until the status is reset, either by HideAllPST, by closing the code popup or
         // after a join.
         _ChoiceScreen._JoinPrivateTableButton
@@ -627,7 +627,7 @@ public class ChoiceScreenPresenter : MonoBehaviour, IDisposable
             {
                 Debug.Log("join on click state:" + LPStore.State.Choice.JoinStatus);
                 if (LPStore.State.Choice.JoinStatus == 
-                    ChoiceState.PrivateJoinButtonStatus.UNCLICK_CLICK_NOT_DONE)
+                    ChoiceState.PrivateJoinButtonStatus.JOIN_UNCLICKED)
                 {
                     // The input is cleared before the popup opens. The cleared text also fires
                     // onValueChanged, which disables the join-code button again.

@@ -5,8 +5,7 @@ using Zenject;
 using System;
 using TMPro;
 using static ActiveDisplayState;
-using LMShared.Model.Protocol;
-using LPUnidux;
+using static LPUnidux;
 
 /// <summary>
 /// Shows one banner per interruption type and returns the player to the lobby.

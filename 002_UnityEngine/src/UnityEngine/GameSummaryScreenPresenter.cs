@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using UniRx;
 using UnityEngine.UI;
-using LPUnidux;
+using static LPUnidux;
 using TMPro;
 using Zenject;
 namespace UnityEngine {
@@ -89,9 +89,9 @@ namespace UnityEngine {
       }).AddTo(_OnClickDisposables);
 
 	  _ViewModel._GameSummaryExitButton.OnClickAsObservable().Subscribe((_) => {
-		  // Only QUICK, SHOOTOUT, CRICKET and TREASURE hide a game scene and navigate here. Any
+		  // Only QUICK, CLASSIC, CRICKET and TREASURE hide a game scene and navigate here. Any
 		  // other mode skips straight to the analytics and ResetGame below.
-		  if(LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.QUICK || LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.SHOOTOUT)
+		  if(LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.QUICK || LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.CLASSIC)
         {
           GameDisplayActions.DispatchHideClassicGameSceneAction();
           NavigateFromGame.NavigateToLobby();
@@ -119,7 +119,7 @@ namespace UnityEngine {
 			// This navigates through the in-game header before the mode branch, which may navigate
 			// to the lobby a second time. Here TREASURE only gets this first navigation.
 			NavigateFromInGameHeader.NavigateToLobby();
-			if (LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.QUICK || LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.SHOOTOUT)
+			if (LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.QUICK || LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.CLASSIC)
 			{
 				GameDisplayActions.DispatchHideClassicGameSceneAction();
 				NavigateFromGame.NavigateToLobby();
@@ -315,9 +315,9 @@ namespace UnityEngine {
 
     public void SetBG()
     {
-		  // Only QUICK and SHOOTOUT use the classic background. Every other mode, including NONE,
+		  // Only QUICK and CLASSIC use the classic background. Every other mode, including NONE,
 		  // gets the cricket one.
-		  if(LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.QUICK || LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.SHOOTOUT)
+		  if(LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.QUICK || LPUnidux.LPStore.State.Mode.CurrentMode == ModesState.Modes.CLASSIC)
 		  {
 			  _ViewModel._ClassicBG.enabled = true;
 			  _ViewModel._CricketBG.enabled = false;

@@ -3,7 +3,7 @@ using System.Linq;
 using UniRx;
 using UnityEngine.UI;
 using ProtoBuf;
-using LPUnidux;
+using static LPUnidux;
 using EE;
 using Zenject;
 

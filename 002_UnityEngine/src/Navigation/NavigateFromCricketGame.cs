@@ -1,0 +1,7 @@
+public static class NavigateFromCricketGame
+{
+	public static void NavigateToLobby()
+	{
+		LPUnidux.Router.NavigateToLobby();
+	}
+}

@@ -1,0 +1,7 @@
+public static class NavigateFromGame
+{
+	public static void NavigateToLobby()
+	{
+		LPUnidux.Router.NavigateToLobby();
+	}
+}

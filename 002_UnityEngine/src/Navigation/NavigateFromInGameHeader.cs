@@ -1,0 +1,7 @@
+public static class NavigateFromInGameHeader
+{
+	public static void NavigateToLobby()
+	{
+		LPUnidux.Router.NavigateToLobby();
+	}
+}

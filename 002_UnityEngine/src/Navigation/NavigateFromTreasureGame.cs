@@ -1,0 +1,7 @@
+public static class NavigateFromTreasureGame
+{
+	public static void NavigateToLobby()
+	{
+		LPUnidux.Router.NavigateToLobby();
+	}
+}
