@@ -87,6 +87,7 @@ public class ChoiceScreenTests : SceneTest
 		Assert.False(view._PrivateTableChoicePopup.activeSelf);
 		Assert.Equal(Popup.INACTIVE, State.ChoicePopup.PrivateChoicePopupStatus);
 		Assert.Equal(ChoiceState.PrivateJoinButtonStatus.JOIN_UNCLICKED, State.Choice.JoinStatus);
+		Tap(view._PrivateTableChoiceButton);
 		Tap(view._JoinPrivateTableButton);
 		Assert.True(view._EnterCodePopup.activeSelf);
 	}

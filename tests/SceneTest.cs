@@ -12,7 +12,8 @@ public abstract class SceneTest : SandboxTest
 
 	protected void Build()
 	{
-		Scene = new GameScene();
+		// Nothing listens on port 1: the SDK's pings fail at once.
+		Scene = new GameScene("http://127.0.0.1:1");
 		Frame();
 	}
 

@@ -14,6 +14,12 @@ using Xunit;
 /// <summary>A fresh data folder and an empty frame loop for each test.</summary>
 public abstract class SandboxTest
 {
+	static SandboxTest()
+	{
+		// The tests block a pool thread while they run frames; the SDK's network callbacks need others at once.
+		ThreadPool.SetMinThreads(16, 16);
+	}
+
 	protected readonly string Root = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
 
 	protected SandboxTest()

@@ -33,10 +33,8 @@ public class UploadTests : SandboxTest
 			{
 				File.WriteAllBytes(ledger, new byte[] { 1, 2, 3, 250 });
 			}
-			GenericGameObject.Initiate();
-			MMAadharGameObjectWrapper.Initiate(new TestConfig { BaseUrl = server.Url });
-
-			FileUploader.getInstance().StartUploadingTasks();
+			// The game's boot initiates the SDK and starts the uploads.
+			new GameScene(server.Url);
 			PumpUntil(() => server.Count("/dbGodsView/upload") == (withLedger ? 3 : 2));
 			Pump(300);
 
