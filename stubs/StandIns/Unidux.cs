@@ -11,7 +11,6 @@ namespace Unidux
 {
 	public interface IStoreObject
 	{
-		object ObjectState { get; }
 	}
 
 	public interface IStoreAccessor
@@ -63,7 +62,6 @@ namespace Unidux
 		}
 
 		public TState State { get; private set; }
-		public object ObjectState { get { return State; } }
 		public IObservable<TState> Subject { get { return _subject; } }
 
 		public object Dispatch<TAction>(TAction action)

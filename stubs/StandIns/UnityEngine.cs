@@ -216,12 +216,10 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>Where the engine's console goes: standard error, apart from what the screen shows.</summary>
-		public static TextWriter Console { get; set; } = System.Console.Error;
-
+		/// <summary>The engine's console goes to standard error, apart from what the screen shows.</summary>
 		public static void Log(object message)
 		{
-			Console.WriteLine(message);
+			Console.Error.WriteLine(message);
 		}
 	}
 
@@ -285,7 +283,6 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
@@ -293,7 +290,7 @@ namespace UnityEngine
 			{
 				throw new ArgumentNullException(nameof(texture));
 			}
-			return new Sprite { texture = texture, rect = rect, name = texture.name };
+			return new Sprite { texture = texture, name = texture.name };
 		}
 	}
 

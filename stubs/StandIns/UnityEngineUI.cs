@@ -42,11 +42,6 @@ namespace UnityEngine.Events
 			_listeners.Add(call);
 		}
 
-		public void RemoveListener(UnityAction<T0> call)
-		{
-			_listeners.Remove(call);
-		}
-
 		public void Invoke(T0 arg0)
 		{
 			foreach (var listener in _listeners.ToArray())
@@ -59,7 +54,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+	public enum EventTriggerType { PointerDown, PointerUp }
 
 	public class BaseEventData
 	{
@@ -73,7 +68,7 @@ namespace UnityEngine.EventSystems
 
 		public class Entry
 		{
-			public EventTriggerType eventID = EventTriggerType.PointerClick;
+			public EventTriggerType eventID;
 			public TriggerEvent callback = new TriggerEvent();
 		}
 
