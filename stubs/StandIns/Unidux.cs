@@ -52,6 +52,10 @@ namespace Unidux
 
 	public class Store<TState> : IStoreObject where TState : class
 	{
+		/// <summary>The state's element fields, looked up once for the state type.</summary>
+		private static readonly FieldInfo[] ElementFields = typeof(TState).GetFields(BindingFlags.Instance | BindingFlags.Public)
+			.Where(f => typeof(StateElement).IsAssignableFrom(f.FieldType)).ToArray();
+
 		private readonly IReducer[] _reducers;
 		private readonly Subject<TState> _subject = new Subject<TState>();
 
@@ -89,9 +93,7 @@ namespace Unidux
 
 		private IEnumerable<StateElement> Elements()
 		{
-			var fields = typeof(TState).GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => f.GetValue(State));
-			var properties = typeof(TState).GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.GetIndexParameters().Length == 0).Select(p => p.GetValue(State));
-			return fields.Concat(properties).OfType<StateElement>();
+			return ElementFields.Select(f => f.GetValue(State)).OfType<StateElement>();
 		}
 	}
 

@@ -303,6 +303,7 @@ namespace UnityEngine
 	{
 		private static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
+		private static readonly Dictionary<(Type, string), MethodInfo> Messages = new Dictionary<(Type, string), MethodInfo>();
 
 		public static void RunFrame(float deltaTime = 1f / 60f)
 		{
@@ -429,23 +430,36 @@ namespace UnityEngine
 
 		private static void Send(MonoBehaviour behaviour, string message)
 		{
-			for (var type = behaviour.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+			var method = Message(behaviour.GetType(), message);
+			if (method == null)
 			{
-				var method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (method != null)
-				{
-					try
-					{
-						method.Invoke(behaviour, null);
-					}
-					catch (TargetInvocationException e)
-					{
-						// As in the engine, an exception in one behaviour is logged and the frame goes on.
-						Debug.Log(e.InnerException);
-					}
-					return;
-				}
+				return;
 			}
+			try
+			{
+				method.Invoke(behaviour, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				// As in the engine, an exception in one behaviour is logged and the frame goes on.
+				Debug.Log(e.InnerException);
+			}
+		}
+
+		/// <summary>The behaviour type's own method for a message, looked up once per type.</summary>
+		private static MethodInfo Message(Type behaviourType, string message)
+		{
+			if (Messages.TryGetValue((behaviourType, message), out var found))
+			{
+				return found;
+			}
+			MethodInfo method = null;
+			for (var type = behaviourType; method == null && type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+			}
+			Messages[(behaviourType, message)] = method;
+			return method;
 		}
 	}
 
