@@ -93,7 +93,7 @@ public class ChoiceScreenTests : SceneTest
 	}
 
 	[Fact]
-	public void ClosingAChoicePopupHidesTheTintAtOnceAndThePopupAfterItsExit()
+	public void ClosingAChoicePopupHidesTheTintAtOnceAndThePopupAfterItsExitUntilItIsChosenAgain()
 	{
 		Build();
 		var view = Scene.ChoiceView;
@@ -103,5 +103,14 @@ public class ChoiceScreenTests : SceneTest
 		Assert.True(view._LocalMultiplayerChoicePopup.activeSelf);
 		UnityEngine.FrameLoop.Run(0.5f);
 		Assert.False(view._LocalMultiplayerChoicePopup.activeSelf);
+		// Another choice shows its popup alone; the closed one stays closed.
+		Tap(view._OnlineMultiplayerChoiceButton);
+		Assert.True(view._OnlineMultiplayerChoicePopup.activeSelf);
+		Assert.False(view._LocalMultiplayerChoicePopup.activeSelf);
+		Tap(view._OnlinePopupClose);
+		UnityEngine.FrameLoop.Run(0.5f);
+		Tap(view._OnlineMultiplayerChoiceButton);
+		Assert.True(view._OnlineMultiplayerChoicePopup.activeSelf);
+		Assert.True(view._PopupTint.activeSelf);
 	}
 }

@@ -3,8 +3,22 @@
 /// </summary>
 public static class ChoicePopup
 {
+	// A choice popup's X only plays its exit and leaves its status ACTIVE, so opening one choice's
+	// popup first closes the four choice popups; the code and resume popups stay over them.
+	private static void CloseChoicesWhenOpening(bool show)
+	{
+		if (show)
+		{
+			ShowLocal(false);
+			ShowOnline(false);
+			ShowPrivate(false);
+			ShowVsComputer(false);
+		}
+	}
+
 	public static void ShowLocal(bool show)
 	{
+		CloseChoicesWhenOpening(show);
 		LocalPopupDisplay.Action action = new LocalPopupDisplay.Action();
 		action.Status = show ? ChoicePopupState.ChoicePopupStatus.ACTIVE : ChoicePopupState.ChoicePopupStatus.INACTIVE;
 		LPUnidux.Dispatch(action);
@@ -12,6 +26,7 @@ public static class ChoicePopup
 
 	public static void ShowOnline(bool show)
 	{
+		CloseChoicesWhenOpening(show);
 		OnlinePopupDisplay.Action action = new OnlinePopupDisplay.Action();
 		action.Status = show ? ChoicePopupState.ChoicePopupStatus.ACTIVE : ChoicePopupState.ChoicePopupStatus.INACTIVE;
 		LPUnidux.Dispatch(action);
@@ -19,6 +34,7 @@ public static class ChoicePopup
 
 	public static void ShowPrivate(bool show)
 	{
+		CloseChoicesWhenOpening(show);
 		PrivatePopupDisplay.Action action = new PrivatePopupDisplay.Action();
 		action.Status = show ? ChoicePopupState.ChoicePopupStatus.ACTIVE : ChoicePopupState.ChoicePopupStatus.INACTIVE;
 		LPUnidux.Dispatch(action);
@@ -26,6 +42,7 @@ public static class ChoicePopup
 
 	public static void ShowVsComputer(bool show)
 	{
+		CloseChoicesWhenOpening(show);
 		VsComputerPopupDisplay.Action action = new VsComputerPopupDisplay.Action();
 		action.Status = show ? ChoicePopupState.ChoicePopupStatus.ACTIVE : ChoicePopupState.ChoicePopupStatus.INACTIVE;
 		LPUnidux.Dispatch(action);
