@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -49,6 +50,29 @@ public class UploadTests : SandboxTest
 			{
 				Assert.Equal(File.ReadAllBytes(ledger), Gunzip((string)uploads["LEDGER"]["data"]));
 			}
+		}
+	}
+
+	[Fact]
+	public void AnUploadThatIsRefusedOrFindsNoFileRunsAgainAtTheNextInterval()
+	{
+		long interval = FileUploader.UPLOAD_CRON_TIMEGAP;
+		FileUploader.UPLOAD_CRON_TIMEGAP = 1;
+		try
+		{
+			using (var server = new LoopbackServer { Answer = "{\"success\":false}" })
+			{
+				new GameScene(server.Url);
+				PumpUntil(() => server.Count("/dbGodsView/upload") == 2);
+				// The ledger appears only after the first run found none.
+				File.WriteAllBytes(LedgerManager.getInstance().GetLedgerFilePath(), new byte[] { 7 });
+				Func<string, int> uploads = type => { lock (server.Requests) { return server.Requests.Count(r => r.Path == "/dbGodsView/upload" && (string)JObject.Parse(r.Body)["type"] == type); } };
+				PumpUntil(() => uploads("LEDGER") == 1 && uploads("DEBUGLOGS") >= 2 && uploads("PDB") >= 2);
+			}
+		}
+		finally
+		{
+			FileUploader.UPLOAD_CRON_TIMEGAP = interval;
 		}
 	}
 }

@@ -60,6 +60,10 @@ namespace TeldaLio
 						}));
 					}));
 				}
+				else
+				{
+					cb(false);
+				}
 			}, FileUploader.UPLOAD_CRON_TIMEGAP);
 
 			// Add ledger  backup task
@@ -76,6 +80,10 @@ namespace TeldaLio
 						}));
 					}));
 				}
+				else
+				{
+					cb(false);
+				}
 			}, FileUploader.UPLOAD_CRON_TIMEGAP);
 
 			// Add PersistentDB backup task
@@ -91,6 +99,10 @@ namespace TeldaLio
 							TryUploadPersistentDB(b64data, cb);
 						}));
 					}));
+				}
+				else
+				{
+					cb(false);
 				}
 			}, FileUploader.UPLOAD_CRON_TIMEGAP);
 
@@ -109,7 +121,7 @@ namespace TeldaLio
 
 		/// <summary>
 		/// Posts the payload with type DEBUGLOGS. cb(true) is only sent when the response's success
-		/// field is true, and cb(false) when the request fails.
+		/// field is true, and cb(false) when it is false or the request fails.
 		/// </summary>
 		private void TryUploadLogs(string filedata, Action<bool> cb = null)
 		{
@@ -129,6 +141,10 @@ namespace TeldaLio
 				{
 					MMLogger.Info("Debug Logs were recorded successfully");
 					cb?.Invoke(true);
+				}
+				else
+				{
+					cb?.Invoke(false);
 				}
 			}, (x) => {
 				MMLogger.Warning("Call failed for storing debug logs with reason ", x);
@@ -158,6 +174,10 @@ namespace TeldaLio
 					MMLogger.Info("Ledgerdb was uploaded successfully");
 					cb?.Invoke(true);
 				}
+				else
+				{
+					cb?.Invoke(false);
+				}
 			}, (x) => {
 				MMLogger.Warning("Call failed for storing ledgerdb " + x);
 				cb?.Invoke(false);
@@ -185,6 +205,10 @@ namespace TeldaLio
 				{
 					MMLogger.Info("PersistentDB was uploaded successfully");
 					cb?.Invoke(true);
+				}
+				else
+				{
+					cb?.Invoke(false);
 				}
 			}, (x) => {
 				MMLogger.Warning("Call failed for storing PersistentDB " , x);
