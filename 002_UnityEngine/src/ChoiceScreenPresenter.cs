@@ -827,4 +827,12 @@ public class ChoiceScreenPresenter : MonoBehaviour, IDisposable
     {
         _OnClickDisposables.Dispose(); 
     }
+
+    /// <summary>
+    /// Releases the subscriptions when the screen is destroyed, so the store no longer reaches it.
+    /// </summary>
+    private void OnDestroy()
+    {
+        Dispose();
+    }
 }

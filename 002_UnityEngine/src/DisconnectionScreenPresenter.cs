@@ -116,6 +116,15 @@ public class DisconnectionScreenPresenter : MonoBehaviour
           })
           .AddTo(_OnClickDisposables);
     }
+
+    /// <summary>
+    /// Ends the button and store subscriptions, so the store no longer reaches a destroyed pop-up.
+    /// Start may not have run yet.
+    /// </summary>
+    private void OnDestroy()
+    {
+        _OnClickDisposables?.Dispose();
+    }
     #endregion
 
     #region private methods

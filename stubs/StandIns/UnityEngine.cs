@@ -349,11 +349,18 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Destroys every behaviour and its object, as when the host unloads the scene.</summary>
+		/// <summary>
+		/// Destroys every behaviour and its object, as when the host unloads the scene; OnDestroy
+		/// goes to each behaviour that woke.
+		/// </summary>
 		public static void Reset()
 		{
 			foreach (var behaviour in Behaviours)
 			{
+				if (behaviour._awoken)
+				{
+					Send(behaviour, "OnDestroy");
+				}
 				behaviour.destroyed = true;
 				behaviour.gameObject.destroyed = true;
 			}

@@ -335,5 +335,14 @@ namespace UnityEngine {
 		  // CompositeDisposable.
 		  _OnClickDisposables.Dispose();
 	  }
+
+	  /// <summary>
+	  /// Releases the subscriptions when the screen is destroyed, so the store no longer reaches
+	  /// it. Start may not have run yet.
+	  /// </summary>
+	  private void OnDestroy()
+	  {
+		  _OnClickDisposables?.Dispose();
+	  }
   }
 }

@@ -59,6 +59,15 @@ namespace UnityEngine
 			_OnClickDisposables.Dispose();
 		}
 
+		/// <summary>
+		/// Releases the subscriptions when the header is destroyed, so the store no longer reaches
+		/// it. Start may not have run yet.
+		/// </summary>
+		private void OnDestroy()
+		{
+			_OnClickDisposables?.Dispose();
+		}
+
 		private void HeaderButtonHandlers()
 		{
 
