@@ -96,7 +96,7 @@ public class ChoiceScreenPresenter : MonoBehaviour, IDisposable
     {
         float screenWidth = Screen.width;
         float screenHeight = Screen.height;
-        float aspectratio = (float)screenWidth / (float)screenHeight;
+        float aspectratio = screenWidth / screenHeight;
         // Aspect ratio is width over height, so a portrait 1080x1920 screen gives 0.5625 and a
         // 1080x1800 screen gives 0.6. At 0.57 or wider the scaler matches height (1.0); narrower
         // screens match width (0.0). A ratio of exactly 0.57 takes this first branch.

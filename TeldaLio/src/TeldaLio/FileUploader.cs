@@ -397,11 +397,9 @@ namespace TeldaLio
 				{
 					if (TimeManager.Instance != null)
 					{
-
-						string currentkey = key;
 						currentIsFirstTime = _listenerFirstTimeMap[key];
 						// Divided by 1000 to compare with the seconds-based interval.
-						var exectime = TimeManager.Instance.GetTimerDiffWithoutReset(GetTimerKey(currentkey)) / 1000;
+						var exectime = TimeManager.Instance.GetTimerDiffWithoutReset(GetTimerKey(key)) / 1000;
 						ConnectivityObject a = _listenerMap[key];
 						// A job runs when it is due or has never run, and only if no earlier run
 						// is still in flight.
@@ -419,8 +417,8 @@ namespace TeldaLio
 									//Remove listener on return
 									if (success)
                                     {
-										RemoveListener(currentkey);
-										TimeManager.Instance.EndTimer(GetTimerKey(currentkey));
+										RemoveListener(key);
+										TimeManager.Instance.EndTimer(GetTimerKey(key));
 
                                     }
 								});
@@ -432,7 +430,7 @@ namespace TeldaLio
 									//Reset timer on return
 									if (success)
                                     {
-										var exectime3 = TimeManager.Instance.GetTimerDiff(GetTimerKey(currentkey));
+										TimeManager.Instance.GetTimerDiff(GetTimerKey(key));
                                     }
 								});
 							}
@@ -531,7 +529,7 @@ namespace TeldaLio
 			_currentgpucount = 0;
 			_lastgputimes = new List<long>();
 			_lastcputimes = new List<long>();
-			_lastcputimeaverage = 0;
+			_lastgputimeaverage = 0;
 			_lastcputimeaverage = 0;
 			//A polled collection of some metrics
 			_iscollectingfps = false;
