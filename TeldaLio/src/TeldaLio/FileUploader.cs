@@ -136,8 +136,8 @@ namespace TeldaLio
 			requestparams.Add("type", "DEBUGLOGS");
 			requestparams.Add("data", filedata);
 			requestparams.Add("game_name", PersistentDB.getInstance().GetGameName());
-			NetworkRequests.MakeRequestPOST(MMAadharGameObjectWrapper.staticConfig.getBaseUrl() + "/dbGodsView/upload", requestparams, (x, y) => {
-				if (Convert.ToBoolean(x["success"]))
+			NetworkRequests.MakeRequestPOST(MMAadharGameObjectWrapper.staticConfig.getBaseUrl() + "/dbGodsView/upload", requestparams, (response, responseText) => {
+				if (Convert.ToBoolean(response["success"]))
 				{
 					MMLogger.Info("Debug Logs were recorded successfully");
 					cb?.Invoke(true);
@@ -146,8 +146,8 @@ namespace TeldaLio
 				{
 					cb?.Invoke(false);
 				}
-			}, (x) => {
-				MMLogger.Warning("Call failed for storing debug logs with reason ", x);
+			}, (reason) => {
+				MMLogger.Warning("Call failed for storing debug logs with reason ", reason);
 				cb?.Invoke(false);
 			}, 5000);
 		}
@@ -168,8 +168,8 @@ namespace TeldaLio
 			requestparams.Add("type", "LEDGER");
 			requestparams.Add("data", filedata);
 			requestparams.Add("game_name", PersistentDB.getInstance().GetGameName());
-			NetworkRequests.MakeRequestPOST(MMAadharGameObjectWrapper.staticConfig.getBaseUrl() + "/dbGodsView/upload", requestparams, (x, y) => {
-				if (Convert.ToBoolean(x["success"]))
+			NetworkRequests.MakeRequestPOST(MMAadharGameObjectWrapper.staticConfig.getBaseUrl() + "/dbGodsView/upload", requestparams, (response, responseText) => {
+				if (Convert.ToBoolean(response["success"]))
 				{
 					MMLogger.Info("Ledgerdb was uploaded successfully");
 					cb?.Invoke(true);
@@ -178,8 +178,8 @@ namespace TeldaLio
 				{
 					cb?.Invoke(false);
 				}
-			}, (x) => {
-				MMLogger.Warning("Call failed for storing ledgerdb " + x);
+			}, (reason) => {
+				MMLogger.Warning("Call failed for storing ledgerdb " + reason);
 				cb?.Invoke(false);
 			}, 5000);
 		}
@@ -200,8 +200,8 @@ namespace TeldaLio
 			requestparams.Add("type", "PDB");
 			requestparams.Add("data", filedata);
 			requestparams.Add("game_name", PersistentDB.getInstance().GetGameName());
-			NetworkRequests.MakeRequestPOST(MMAadharGameObjectWrapper.staticConfig.getBaseUrl() + "/dbGodsView/upload", requestparams, (x, y) => {
-				if (Convert.ToBoolean(x["success"]))
+			NetworkRequests.MakeRequestPOST(MMAadharGameObjectWrapper.staticConfig.getBaseUrl() + "/dbGodsView/upload", requestparams, (response, responseText) => {
+				if (Convert.ToBoolean(response["success"]))
 				{
 					MMLogger.Info("PersistentDB was uploaded successfully");
 					cb?.Invoke(true);
@@ -210,8 +210,8 @@ namespace TeldaLio
 				{
 					cb?.Invoke(false);
 				}
-			}, (x) => {
-				MMLogger.Warning("Call failed for storing PersistentDB " , x);
+			}, (reason) => {
+				MMLogger.Warning("Call failed for storing PersistentDB " , reason);
 				cb?.Invoke(false);
 			}, 5000);
 		}
@@ -314,20 +314,20 @@ namespace TeldaLio
 		/// </summary>
 		public void SetListener(string name, Action<Action<bool>> callback, long minimumintervalseconds)
 		{
-			ConnectivityObject a = new ConnectivityObject();
-			a.listener = callback;
-			a.timelimitseconds = minimumintervalseconds;
+			ConnectivityObject connectivityObject = new ConnectivityObject();
+			connectivityObject.listener = callback;
+			connectivityObject.timelimitseconds = minimumintervalseconds;
 			if (TimeManager.Instance != null)
 			{
 				TimeManager.Instance.StartTimer(GetTimerKey(name));
 			}
 			if (_listenerMap.ContainsKey(name))
 			{
-				_listenerMap[name] = a;
+				_listenerMap[name] = connectivityObject;
 			}
 			else
 			{
-				_listenerMap.Add(name, a);
+				_listenerMap.Add(name, connectivityObject);
 			}
 
 			if (_listenerFirstTimeMap.ContainsKey(name))
@@ -386,7 +386,7 @@ namespace TeldaLio
 
 		public void DoNetworkCheck()
 		{
-			NetworkRequests.MakeRequestPOST(StaticConfig.getBaseUrl() + "/ping", new Dictionary<string, object>(), (x, y) => {
+			NetworkRequests.MakeRequestPOST(StaticConfig.getBaseUrl() + "/ping", new Dictionary<string, object>(), (response, responseText) => {
 				TriggerInternetCheckListenersWithStatus(true);
 				long timewait = _timeToWait;
 				bool currentIsFirstTime = false;
@@ -400,19 +400,19 @@ namespace TeldaLio
 						currentIsFirstTime = _listenerFirstTimeMap[key];
 						// Divided by 1000 to compare with the seconds-based interval.
 						var exectime = TimeManager.Instance.GetTimerDiffWithoutReset(GetTimerKey(key)) / 1000;
-						ConnectivityObject a = _listenerMap[key];
+						ConnectivityObject connectivityObject = _listenerMap[key];
 						// A job runs when it is due or has never run, and only if no earlier run
 						// is still in flight.
-						if ((exectime > a.timelimitseconds || currentIsFirstTime) && _listenerActiveMap.ContainsKey(key) && (_listenerActiveMap[key] == false))
+						if ((exectime > connectivityObject.timelimitseconds || currentIsFirstTime) && _listenerActiveMap.ContainsKey(key) && (_listenerActiveMap[key] == false))
 						{
 							if (currentIsFirstTime)
 							{
 								_listenerFirstTimeMap[key] = false;
 							}
 							_listenerActiveMap[key] = true;
-							if (a.timelimitseconds == 0)
+							if (connectivityObject.timelimitseconds == 0)
                             {
-								a.listener((success) => {
+								connectivityObject.listener((success) => {
 									_listenerActiveMap[key] = false;
 									//Remove listener on return
 									if (success)
@@ -425,7 +425,7 @@ namespace TeldaLio
                             }
 							else
                             {
-								a.listener((success) => {
+								connectivityObject.listener((success) => {
 									_listenerActiveMap[key] = false;
 									//Reset timer on return
 									if (success)
@@ -437,14 +437,14 @@ namespace TeldaLio
 							// A job that has just started is due again in interval + 2 seconds.
 							// For example, 300 gives 302, which is then capped by the 300-second
 							// default.
-							var currentTimeToWait = a.timelimitseconds + 2;
+							var currentTimeToWait = connectivityObject.timelimitseconds + 2;
 							timewait = timewait < currentTimeToWait ? timewait : currentTimeToWait;
 						}
 						else
 						{
 							// Seconds left until due, plus 2. For example, interval 300 with 100
 							// elapsed gives 202.
-							var currentTimeToWait = a.timelimitseconds - exectime + 2;
+							var currentTimeToWait = connectivityObject.timelimitseconds - exectime + 2;
 							timewait = timewait < currentTimeToWait ? timewait : currentTimeToWait;
 						}
 					}
